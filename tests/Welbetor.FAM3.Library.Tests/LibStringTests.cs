@@ -169,6 +169,12 @@ namespace Welbetor.FAM3.Library.Tests
             // NUL and other control characters are written as a space
             Assert.Equal("\" \"", LibString.ToString((byte)0));
             Assert.Equal("", LibString.ToString((object)"A"));
+            // short and int: upper byte first, as TryParse reads "AB"
+            Assert.Equal("\"AB\"", LibString.ToString((object)(short)0x4142));
+            Assert.Equal("\"A \"", LibString.ToString((short)0x4100));
+            Assert.Equal("\"ABCD\"", LibString.ToString((object)0x41424344));
+            Assert.Equal(EnumCheckParamResult.OK, LibString.TryParse(LibString.ToString((short)0x595A), out short nValue));
+            Assert.Equal(0x595A, nValue);
             Assert.Equal("a_b_", LibString.ReplaceControlChar("a\tb\n", '_'));
         }
 

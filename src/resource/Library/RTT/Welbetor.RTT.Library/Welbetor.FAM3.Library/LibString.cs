@@ -854,6 +854,41 @@ namespace Welbetor.FAM3.Library
         }
 
         /// <summary>
+        /// 値を文字列に変換(ナルはスペースに変換)
+        /// </summary>
+        public static string ToString(short nValue)
+        {
+            // 上位、下位の順
+            return ToString(new byte[] { (byte)(nValue >> 8), (byte)nValue });
+        }
+
+        /// <summary>
+        /// 値を文字列に変換(ナルはスペースに変換)
+        /// </summary>
+        public static string ToString(int nValue)
+        {
+            // 上位から下位の順
+            return ToString(new byte[] { (byte)(nValue >> 24), (byte)(nValue >> 16), (byte)(nValue >> 8), (byte)nValue });
+        }
+
+        /// <summary>
+        /// バイト列を文字列に変換(ナルはスペースに変換)
+        /// </summary>
+        private static string ToString(byte[] nData)
+        {
+            try
+            {
+                string sString = Encoding.GetEncoding(Const.ByteEncoding).GetString(nData);
+                return SurroundDoubleQuatation(ReplaceControlChar(sString, ' '));
+            }
+            catch
+            {
+                // エラーは空欄で処理
+            }
+            return string.Empty;
+        }
+
+        /// <summary>
         /// 文字列の制御文字を置換する
         /// </summary>
         public static string ReplaceControlChar(string sText, char cReplaceChar)
