@@ -63,7 +63,7 @@ namespace Welbetor.FAM3.Library
         /// <param name="lpFileName"></param>
         /// <returns></returns>
         [DllImport("kernel32.dll", CharSet = CharSet.Auto)]
-        public static extern uint GetPrivateProfileSection(string lpAppName, string lpszReturnBuffer, uint nSize, string lpFileName);
+        public static extern uint GetPrivateProfileSection(string lpAppName, [In, Out] char[] lpszReturnBuffer, uint nSize, string lpFileName);
 
         /// <summary>
         /// 
@@ -73,7 +73,7 @@ namespace Welbetor.FAM3.Library
         /// <param name="lpFileName"></param>
         /// <returns></returns>
         [DllImport("kernel32.dll", CharSet = CharSet.Auto)]
-        public static extern uint GetPrivateProfileSectionNames(string lpszReturnBuffer, uint nSize, string lpFileName);
+        public static extern uint GetPrivateProfileSectionNames([In, Out] char[] lpszReturnBuffer, uint nSize, string lpFileName);
 
         /// <summary>
         /// 
@@ -426,11 +426,11 @@ namespace Welbetor.FAM3.Library
                 int nSize = (int)GetFileSize(sFilePath);
                 if (nSize == 0) return null;
 
-                string sReturn = new string('\0', nSize);
+                char[] sReturn = new char[nSize];
                 uint nResult = GetPrivateProfileSection(sAppName, sReturn, (uint)sReturn.Length, sFilePath);
                 if (nResult == (nSize - 2) || nResult == 0) return null;
 
-                string sTemp = sReturn.Substring(0, (int)nResult - 1).TrimEnd();
+                string sTemp = new string(sReturn, 0, (int)nResult - 1).TrimEnd();
                 return sTemp.Split('\0');
             }
             catch
@@ -503,11 +503,11 @@ namespace Welbetor.FAM3.Library
                 uint nSize = (uint)GetFileSize(sFilePath);
                 if (nSize == 0) return null;
 
-                string sReturn = new string('\0', (int)nSize);
+                char[] sReturn = new char[nSize];
                 uint nResult = GetPrivateProfileSectionNames(sReturn, nSize, sFilePath);
                 if (nResult == 0) return null;
 
-                string sTemp = sReturn.Substring(0, (int)nResult - 1).TrimEnd();
+                string sTemp = new string(sReturn, 0, (int)nResult - 1).TrimEnd();
                 return sTemp.Split('\0');
             }
             catch
