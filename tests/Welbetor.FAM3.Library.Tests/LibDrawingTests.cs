@@ -120,6 +120,28 @@ namespace Welbetor.FAM3.Library.Tests
         }
 
         [Fact]
+        public void FileIconAsIconOrBitmap()
+        {
+            string sFile = Path.GetTempFileName();
+            try
+            {
+                using (Icon oIcon = LibDrawing.GetIconFromPath(sFile))
+                using (Bitmap oBitmap = LibDrawing.GetBitmapFromPath(sFile))
+                {
+                    Assert.Equal(new Size(32, 32), oIcon.Size);
+                    Assert.Equal(new Size(32, 32), oBitmap.Size);
+                }
+            }
+            finally
+            {
+                File.Delete(sFile);
+            }
+            Assert.Null(LibDrawing.GetIconFromPath(sFile));
+            Assert.Null(LibDrawing.GetBitmapFromPath(sFile));
+            Assert.Null(LibDrawing.GetBitmapFromIcon(null));
+        }
+
+        [Fact]
         public void TextWidthAndBitmaps()
         {
             using (Bitmap oCanvas = new Bitmap(100, 100))

@@ -1,3 +1,5 @@
+using System;
+using System.Windows.Forms;
 using Xunit;
 
 namespace Welbetor.FAM3.Library.Tests
@@ -7,6 +9,20 @@ namespace Welbetor.FAM3.Library.Tests
     /// </summary>
     public class LibProcessTests
     {
+        [Fact]
+        public void FindAndRaiseTheInstance()
+        {
+            // no other instance of this program runs
+            Assert.Null(LibProcess.GetPreviousProcess());
+            using (Form oForm = new Form())
+            {
+                oForm.Show();
+                Assert.True(LibProcess.WakeupWindow(oForm.Handle));
+            }
+            Assert.False(LibProcess.WakeupWindow(IntPtr.Zero));
+            Assert.False(LibProcess.WakeupWindow(-1));
+        }
+
         [Fact]
         public void ReduceMemoryUsageReportsItsResult()
         {

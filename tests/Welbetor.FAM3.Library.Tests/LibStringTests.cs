@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.Drawing;
 using System.IO;
+using System.Windows.Forms;
 using Xunit;
 
 namespace Welbetor.FAM3.Library.Tests
@@ -181,6 +182,13 @@ namespace Welbetor.FAM3.Library.Tests
         [Fact]
         public void IPAddressTextIsChecked()
         {
+            // in network byte order: the first part in the lowest byte
+            Assert.Equal(0x0201A8C0u, LibString.GetLongIP("192.168.1.2"));
+            Assert.Equal(new byte[] { 192, 168, 1, 2 }, LibString.GetClassIP("192.168.1.2"));
+            Assert.Equal("192.168.1.2", LibString.GetTextIP(LibString.GetLongIP("192.168.1.2")));
+            Assert.Equal(0u, LibString.GetLongIP(""));
+            Assert.Equal(uint.MaxValue, LibString.GetLongIP("1.2.x.4"));
+
             Assert.Equal(EnumCheckParamResult.OK, LibString.TryParseIPAddress("192.168.001.2", "", out string sIP));
             Assert.Equal("192.168.1.2", sIP);
             Assert.Equal(EnumCheckParamResult.OutOfRange, LibString.TryParseIPAddress("192.168.1.256", "d", out sIP));
@@ -228,6 +236,26 @@ namespace Welbetor.FAM3.Library.Tests
             Assert.True(LibString.HasPath("/a/b", "/A/B/c/d.txt"));
             Assert.False(LibString.HasPath("/a/x", "/a/b/c/d.txt"));
             Assert.False(LibString.HasPath("", "/a/b"));
+        }
+
+        [Fact]
+        public void CompactPathsForDisplay()
+        {
+            const string sPath = @"C:\path1\path2\sample.txt";
+            Assert.Equal(@"C:\pat...\sample.txt", LibString.CompactPath(sPath, 21));
+            Assert.Equal(sPath, LibString.CompactPath(sPath, 26));
+            Assert.Equal("/home/.../sample.txt", LibString.CompactPath("/home/user/data/sample.txt", 21));
+            // a last part that does not fit is cut
+            Assert.Equal("verylo...", LibString.CompactPath(@"C:\dir\verylongfilename.txt", 10));
+
+            using (Label oNarrow = new Label { Width = 60 })
+            using (Label oWide = new Label { Width = 1000 })
+            {
+                string sShort = LibString.CompactPath(sPath, oNarrow);
+                Assert.True(sShort.Length < sPath.Length);
+                Assert.Contains("...", sShort);
+                Assert.Equal(sPath, LibString.CompactPath(sPath, oWide));
+            }
         }
 
         [Fact]
