@@ -86,6 +86,14 @@ static int SameName(const char *s, size_t n, const char *sName)
     return n == m && strncasecmp(s, sName, n) == 0;
 }
 
+/* Whether the line holds nothing but spaces */
+static int IsBlank(const char *sLine)
+{
+    size_t n = strlen(sLine);
+    Trim(sLine, &n);
+    return n == 0;
+}
+
 /* The name of a "[name]" line, or NULL for any other line */
 static const char *SectionName(const char *sLine, size_t *pn)
 {
@@ -226,9 +234,7 @@ uint32_t GetPrivateProfileSection(const char *sApp, char *sBuf, uint32_t nSize, 
         iEnd = SectionEnd(&oIni, iHeader);
         for (i = iHeader + 1; i < iEnd; i++)
         {
-            size_t n = strlen(oIni.sLines[i]);
-            Trim(oIni.sLines[i], &n);
-            if (n > 0) AddString(&oOut, oIni.sLines[i], strlen(oIni.sLines[i]));
+            if (!IsBlank(oIni.sLines[i])) AddString(&oOut, oIni.sLines[i], strlen(oIni.sLines[i]));
         }
     }
     FreeIni(&oIni);
@@ -276,12 +282,8 @@ uint32_t WritePrivateProfileString(const char *sApp, const char *sKey, const cha
     else
     {
         /* after the section's last line that is not blank */
-        for (iEnd = SectionEnd(&oIni, iHeader); iEnd - 1 > iHeader; iEnd--)
-        {
-            size_t n = strlen(oIni.sLines[iEnd - 1]);
-            Trim(oIni.sLines[iEnd - 1], &n);
-            if (n > 0) break;
-        }
+        iEnd = SectionEnd(&oIni, iHeader);
+        while (iEnd - 1 > iHeader && IsBlank(oIni.sLines[iEnd - 1])) iEnd--;
         nResult = WriteIni(sFile, &oIni, iEnd, iEnd, NULL, sKey, sValue);
     }
     FreeIni(&oIni);
