@@ -2,9 +2,11 @@
  * Stand-in for kernel32.dll's INI profile calls, for Welbetor.FAM3.Library under Mono off Windows.
  * Welbetor.FAM3.Library.dll.config maps kernel32.dll to libwinapi.so, which Stubs.targets builds
  * from the .c files here. Only the entries that LibIniFile calls, each doing the real work on the file.
- * Mono hands CharSet.Auto strings over as UTF-8 and a StringBuilder or char[] buffer one byte a
- * character, so buffer sizes count bytes here. Section and key names match without regard to case;
- * spaces around names and values are trimmed.
+ * The file's text is UTF-8. Mono hands CharSet.Auto strings over as UTF-8 and a StringBuilder one byte
+ * a character, so GetPrivateProfileString's size counts bytes. The two section calls are CharSet.Unicode,
+ * so Mono looks for their W names and hands over UTF-16 strings and a UTF-16 char[] buffer: their sizes
+ * count UTF-16 characters. Section and key names match without regard to case; spaces around names and
+ * values are trimmed.
  */
 #include <ctype.h>
 #include <stdint.h>
@@ -22,10 +24,10 @@ typedef struct
     const char *sEol;
 } IniFile;
 
-/* A buffer of "text\0text\0\0" */
+/* A UTF-16 buffer of "text\0text\0\0" */
 typedef struct
 {
-    char *sBuf;
+    uint16_t *sBuf;
     uint32_t nSize;
     uint32_t nPos;
     int bFull;
@@ -148,19 +150,84 @@ static int FindKey(const IniFile *oIni, int iHeader, const char *sKey, const cha
     return -1;
 }
 
-/* Adds one text; where it does not fit, what fits, and the buffer is full */
-static void AddString(MultiString *oOut, const char *s, size_t n)
+/* The UTF-16 characters of the UTF-8 text s[0..n) in sOut, and their count; a byte that is not UTF-8 stands as it is */
+static size_t Utf8ToUtf16(const char *s, size_t n, uint16_t *sOut)
 {
+    const unsigned char *p = (const unsigned char *)s, *e = p + n;
+    size_t nOut = 0;
+
+    while (p < e)
+    {
+        uint32_t c = *p;
+        int i, nMore = (c >= 0xF0 && c <= 0xF4) ? 3 : (c >= 0xE0 && c < 0xF0) ? 2 : (c >= 0xC2 && c < 0xE0) ? 1 : 0;
+
+        for (i = 1; i <= nMore && p + i < e && (p[i] & 0xC0) == 0x80; i++) c = (c << 6) | (p[i] & 0x3F);
+        if (i <= nMore) nMore = 0, c = *p;
+        else c &= (nMore == 1) ? 0x7FF : (nMore == 2) ? 0xFFFF : 0x1FFFFF;
+        p += nMore + 1;
+
+        if (c >= 0x10000)
+        {
+            sOut[nOut++] = (uint16_t)(0xD800 | ((c - 0x10000) >> 10));
+            sOut[nOut++] = (uint16_t)(0xDC00 | ((c - 0x10000) & 0x3FF));
+        }
+        else
+        {
+            sOut[nOut++] = (uint16_t)c;
+        }
+    }
+    return nOut;
+}
+
+/* The UTF-8 text of a UTF-16 text, to free; NULL for NULL */
+static char *Utf16ToUtf8(const uint16_t *s)
+{
+    size_t n = 0, i;
+    char *sOut, *p;
+
+    if (s == NULL) return NULL;
+    while (s[n] != 0) n++;
+    p = sOut = malloc(n * 3 + 1);
+    for (i = 0; i < n; i++)
+    {
+        uint32_t c = s[i];
+        if (c >= 0xD800 && c < 0xDC00 && i + 1 < n && s[i + 1] >= 0xDC00 && s[i + 1] < 0xE000)
+        {
+            c = 0x10000 + ((c - 0xD800) << 10) + (s[++i] - 0xDC00);
+        }
+
+        if (c < 0x80) *p++ = (char)c;
+        else if (c < 0x800) *p++ = (char)(0xC0 | (c >> 6));
+        else if (c < 0x10000) *p++ = (char)(0xE0 | (c >> 12));
+        else *p++ = (char)(0xF0 | (c >> 18)), *p++ = (char)(0x80 | ((c >> 12) & 0x3F));
+        if (c >= 0x800) *p++ = (char)(0x80 | ((c >> 6) & 0x3F));
+        if (c >= 0x80) *p++ = (char)(0x80 | (c & 0x3F));
+    }
+    *p = '\0';
+    return sOut;
+}
+
+/* Adds one UTF-8 text as UTF-16; where it does not fit, what fits, and the buffer is full */
+static void AddString(MultiString *oOut, const char *sText, size_t nText)
+{
+    uint16_t *s;
+    size_t n;
+
     if (oOut->bFull) return;
+    s = malloc(sizeof(uint16_t) * (nText + 1));
+    n = Utf8ToUtf16(sText, nText, s);
     if (oOut->nPos + n + 2 > oOut->nSize)
     {
-        if (oOut->nPos + 2 <= oOut->nSize) memcpy(oOut->sBuf + oOut->nPos, s, oOut->nSize - oOut->nPos - 2);
+        if (oOut->nPos + 2 <= oOut->nSize) memcpy(oOut->sBuf + oOut->nPos, s, sizeof(uint16_t) * (oOut->nSize - oOut->nPos - 2));
         oOut->bFull = 1;
-        return;
     }
-    memcpy(oOut->sBuf + oOut->nPos, s, n);
-    oOut->nPos += (uint32_t)n;
-    oOut->sBuf[oOut->nPos++] = '\0';
+    else
+    {
+        memcpy(oOut->sBuf + oOut->nPos, s, sizeof(uint16_t) * n);
+        oOut->nPos += (uint32_t)n;
+        oOut->sBuf[oOut->nPos++] = 0;
+    }
+    free(s);
 }
 
 /* Closes the texts with a NUL: the characters written without it, or nSize - 2 where they did not fit */
@@ -169,15 +236,15 @@ static uint32_t EndStrings(MultiString *oOut)
     if (oOut->nSize < 2) return 0;
     if (oOut->bFull)
     {
-        oOut->sBuf[oOut->nSize - 2] = oOut->sBuf[oOut->nSize - 1] = '\0';
+        oOut->sBuf[oOut->nSize - 2] = oOut->sBuf[oOut->nSize - 1] = 0;
         return oOut->nSize - 2;
     }
     if (oOut->nPos == 0)
     {
-        oOut->sBuf[0] = oOut->sBuf[1] = '\0';
+        oOut->sBuf[0] = oOut->sBuf[1] = 0;
         return 0;
     }
-    oOut->sBuf[oOut->nPos] = '\0';
+    oOut->sBuf[oOut->nPos] = 0;
     return oOut->nPos;
 }
 
@@ -222,8 +289,9 @@ uint32_t GetPrivateProfileString(const char *sApp, const char *sKey, const char 
     return (uint32_t)nValue;
 }
 
-uint32_t GetPrivateProfileSection(const char *sApp, char *sBuf, uint32_t nSize, const char *sFile)
+uint32_t GetPrivateProfileSectionW(const uint16_t *sAppW, uint16_t *sBuf, uint32_t nSize, const uint16_t *sFileW)
 {
+    char *sApp = Utf16ToUtf8(sAppW), *sFile = Utf16ToUtf8(sFileW);
     IniFile oIni;
     MultiString oOut = { sBuf, nSize, 0, 0 };
     int i, iEnd, iHeader;
@@ -238,11 +306,14 @@ uint32_t GetPrivateProfileSection(const char *sApp, char *sBuf, uint32_t nSize, 
         }
     }
     FreeIni(&oIni);
+    free(sApp);
+    free(sFile);
     return EndStrings(&oOut);
 }
 
-uint32_t GetPrivateProfileSectionNames(char *sBuf, uint32_t nSize, const char *sFile)
+uint32_t GetPrivateProfileSectionNamesW(uint16_t *sBuf, uint32_t nSize, const uint16_t *sFileW)
 {
+    char *sFile = Utf16ToUtf8(sFileW);
     IniFile oIni;
     MultiString oOut = { sBuf, nSize, 0, 0 };
     const char *s;
@@ -255,6 +326,7 @@ uint32_t GetPrivateProfileSectionNames(char *sBuf, uint32_t nSize, const char *s
         if ((s = SectionName(oIni.sLines[i], &n)) != NULL) AddString(&oOut, s, n);
     }
     FreeIni(&oIni);
+    free(sFile);
     return EndStrings(&oOut);
 }
 

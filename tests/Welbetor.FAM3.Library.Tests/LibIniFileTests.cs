@@ -99,6 +99,11 @@ namespace Welbetor.FAM3.Library.Tests
             Assert.Equal(new[] { "Title=Line 1" }, oIni.GetSection("View"));
             Assert.Equal(new[] { "Title" }, oIni.GetSectionKeys("View"));
             Assert.Equal("Line 1", oIni.GetSectionItems("View")["Title"]);
+
+            string sJapanese = Path.Combine(m_sDir, "japanese.ini");
+            File.WriteAllText(sJapanese, "[ライン1]\nPLC=プレス機\n[View]\nTitle=第二ライン\n");
+            Assert.Equal(new[] { "ライン1", "View" }, LibIniFile.GetSectionNames(sJapanese));
+            Assert.Equal("プレス機", LibIniFile.GetSectionItems("ライン1", sJapanese)["PLC"]);
         }
 
         [Fact]

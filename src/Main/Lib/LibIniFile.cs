@@ -62,7 +62,7 @@ namespace Welbetor.FAM3.Library
         /// <param name="nSize"></param>
         /// <param name="lpFileName"></param>
         /// <returns></returns>
-        [DllImport("kernel32.dll", CharSet = CharSet.Auto)]
+        [DllImport("kernel32.dll", CharSet = CharSet.Unicode)]
         public static extern uint GetPrivateProfileSection(string lpAppName, [In, Out] char[] lpszReturnBuffer, uint nSize, string lpFileName);
 
         /// <summary>
@@ -72,7 +72,7 @@ namespace Welbetor.FAM3.Library
         /// <param name="nSize"></param>
         /// <param name="lpFileName"></param>
         /// <returns></returns>
-        [DllImport("kernel32.dll", CharSet = CharSet.Auto)]
+        [DllImport("kernel32.dll", CharSet = CharSet.Unicode)]
         public static extern uint GetPrivateProfileSectionNames([In, Out] char[] lpszReturnBuffer, uint nSize, string lpFileName);
 
         /// <summary>
