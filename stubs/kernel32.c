@@ -5,10 +5,11 @@
  * The file's text is UTF-8. Mono hands CharSet.Auto strings over as UTF-8 and a StringBuilder one byte
  * a character, so GetPrivateProfileString's size counts bytes. The two section calls are CharSet.Unicode,
  * so Mono looks for their W names and hands over UTF-16 strings and a UTF-16 char[] buffer: their sizes
- * count UTF-16 characters. Section and key names match without regard to case; spaces around names and
- * values are trimmed.
+ * count UTF-16 characters, and iconv converts. Section and key names match without regard to case;
+ * spaces around names and values are trimmed.
  */
 #include <ctype.h>
+#include <iconv.h>
 #include <stdint.h>
 #include <stdio.h>
 #include <stdlib.h>
@@ -150,60 +151,28 @@ static int FindKey(const IniFile *oIni, int iHeader, const char *sKey, const cha
     return -1;
 }
 
-/* The UTF-16 characters of the UTF-8 text s[0..n) in sOut, and their count; a byte that is not UTF-8 stands as it is */
-static size_t Utf8ToUtf16(const char *s, size_t n, uint16_t *sOut)
+/* Converts n bytes of s from one character set to another through the C library's iconv; the bytes written to sOut */
+static size_t Convert(const char *sTo, const char *sFrom, const void *s, size_t n, void *sOut, size_t nOut)
 {
-    const unsigned char *p = (const unsigned char *)s, *e = p + n;
-    size_t nOut = 0;
+    iconv_t oConv = iconv_open(sTo, sFrom);
+    char *pIn = (char *)s, *pOut = sOut;
+    size_t nLeft = nOut;
 
-    while (p < e)
-    {
-        uint32_t c = *p;
-        int i, nMore = (c >= 0xF0 && c <= 0xF4) ? 3 : (c >= 0xE0 && c < 0xF0) ? 2 : (c >= 0xC2 && c < 0xE0) ? 1 : 0;
-
-        for (i = 1; i <= nMore && p + i < e && (p[i] & 0xC0) == 0x80; i++) c = (c << 6) | (p[i] & 0x3F);
-        if (i <= nMore) nMore = 0, c = *p;
-        else c &= (nMore == 1) ? 0x7FF : (nMore == 2) ? 0xFFFF : 0x1FFFFF;
-        p += nMore + 1;
-
-        if (c >= 0x10000)
-        {
-            sOut[nOut++] = (uint16_t)(0xD800 | ((c - 0x10000) >> 10));
-            sOut[nOut++] = (uint16_t)(0xDC00 | ((c - 0x10000) & 0x3FF));
-        }
-        else
-        {
-            sOut[nOut++] = (uint16_t)c;
-        }
-    }
-    return nOut;
+    iconv(oConv, &pIn, &n, &pOut, &nLeft);
+    iconv_close(oConv);
+    return nOut - nLeft;
 }
 
 /* The UTF-8 text of a UTF-16 text, to free; NULL for NULL */
 static char *Utf16ToUtf8(const uint16_t *s)
 {
-    size_t n = 0, i;
-    char *sOut, *p;
+    size_t n = 0;
+    char *sOut;
 
     if (s == NULL) return NULL;
     while (s[n] != 0) n++;
-    p = sOut = malloc(n * 3 + 1);
-    for (i = 0; i < n; i++)
-    {
-        uint32_t c = s[i];
-        if (c >= 0xD800 && c < 0xDC00 && i + 1 < n && s[i + 1] >= 0xDC00 && s[i + 1] < 0xE000)
-        {
-            c = 0x10000 + ((c - 0xD800) << 10) + (s[++i] - 0xDC00);
-        }
-
-        if (c < 0x80) *p++ = (char)c;
-        else if (c < 0x800) *p++ = (char)(0xC0 | (c >> 6));
-        else if (c < 0x10000) *p++ = (char)(0xE0 | (c >> 12));
-        else *p++ = (char)(0xF0 | (c >> 18)), *p++ = (char)(0x80 | ((c >> 12) & 0x3F));
-        if (c >= 0x800) *p++ = (char)(0x80 | ((c >> 6) & 0x3F));
-        if (c >= 0x80) *p++ = (char)(0x80 | (c & 0x3F));
-    }
-    *p = '\0';
+    sOut = malloc(n * 3 + 1);
+    sOut[Convert("UTF-8", "UTF-16LE", s, n * 2, sOut, n * 3)] = '\0';
     return sOut;
 }
 
@@ -215,7 +184,7 @@ static void AddString(MultiString *oOut, const char *sText, size_t nText)
 
     if (oOut->bFull) return;
     s = malloc(sizeof(uint16_t) * (nText + 1));
-    n = Utf8ToUtf16(sText, nText, s);
+    n = Convert("UTF-16LE", "UTF-8", sText, nText, s, nText * 2) / 2;
     if (oOut->nPos + n + 2 > oOut->nSize)
     {
         if (oOut->nPos + 2 <= oOut->nSize) memcpy(oOut->sBuf + oOut->nPos, s, sizeof(uint16_t) * (oOut->nSize - oOut->nPos - 2));
