@@ -114,12 +114,13 @@ namespace Welbetor.FAM3.Library.Tests
         [Fact]
         public void ReaderSearchStopsAndFails()
         {
-            XmlTextReader oReader = new XmlTextReader(new StringReader("<a><stop/><b>t<c/></b><d/></a>"));
+            XmlTextReader oReader = new XmlTextReader(new StringReader("<a><stop/><b>t<c/><![CDATA[<x>]]></b><d/></a>"));
             LibXml.MoveNext(oReader);
             Assert.False(LibXml.MoveSpecifiedElement(oReader, "b", "stop"));
             Assert.True(LibXml.MoveSpecifiedElement(oReader, "b", ""));
-            // text followed by an element is not what CreateXmlNode builds
-            Assert.False(LibXml.CreateXmlNode(oReader, new XmlDocument(), null, out XmlNode oNode));
+            // text, a child element, then CDATA: all of it stays in the node
+            Assert.True(LibXml.CreateXmlNode(oReader, new XmlDocument(), null, out XmlNode oNode));
+            Assert.Equal("<b>t<c />&lt;x&gt;</b>", oNode.OuterXml);
             Assert.False(LibXml.MoveSpecifiedElementAttribute(oReader, "d", "id", 1));
             Assert.False(LibXml.MoveSpecifiedElementAttribute(oReader, "none", "id", 1));
         }

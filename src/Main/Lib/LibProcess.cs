@@ -91,11 +91,19 @@ namespace Welbetor.FAM3.Library
             {
                 if (oProc.Id == oCurr.Id) continue;
 
-                if (String.Compare(oProc.MainModule.FileName, oCurr.MainModule.FileName, true) == 0)
+                try
                 {
-                    return oProc;
+                    if (String.Compare(oProc.MainModule.FileName, oCurr.MainModule.FileName, true) == 0)
+                    {
+                        return oProc;
+                    }
+                }
+                catch
+                {
+                    // อ่านโมดูลไม่ได้ (ผู้ใช้อื่น บิตต่างกัน หรือจบไปแล้ว) ไม่ใช่โปรเซสนี้
                 }
 
+                oProc.Dispose();
             }
 
             return null;

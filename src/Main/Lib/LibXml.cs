@@ -395,6 +395,7 @@ namespace Welbetor.FAM3.Library
                 {
                     case XmlNodeType.Element:
                     case XmlNodeType.Text:
+                    case XmlNodeType.CDATA:
                     case XmlNodeType.EndElement:
                         return true;
                 }
@@ -546,7 +547,8 @@ namespace Welbetor.FAM3.Library
                         return true;
                     }
                 }
-                else
+
+                // ข้อความตามด้วยปมลูก ทำต่อในลูปเดียวกัน
                 {
                     while (oReader.EOF == false)
                     {
@@ -568,6 +570,11 @@ namespace Welbetor.FAM3.Library
                             {
                                 return false;
                             }
+                        }
+                        else
+                        {
+                            // ข้อความหรือ CDATA หลังปมลูก
+                            oThis.AppendChild(oDoc.CreateTextNode(oReader.Value));
                         }
 
                         LibXml.MoveNext(oReader);

@@ -675,6 +675,7 @@ namespace Welbetor.FAM3.Library {
           for (int nIndex = 0; nIndex < oCharRange.Length; nIndex++) {
 
             nMaxWidth = Math.Max(nMaxWidth, oCharRegions[nIndex].GetBounds(oGraphics).Width);
+            oCharRegions[nIndex].Dispose();
 
           }
         }
@@ -845,7 +846,10 @@ namespace Welbetor.FAM3.Library {
         IntPtr hIcon = SHGetFileInfo(sFilePath, 0, ref oNewDir, (uint)Marshal.SizeOf(oNewDir), SHGFI_ICON);
         if (hIcon != IntPtr.Zero) {
 
-          return Icon.FromHandle(oNewDir.hIcon);
+          //シェルのアイコンハンドルは複製してから破棄する
+          Icon oIcon = (Icon)Icon.FromHandle(oNewDir.hIcon).Clone();
+          DestroyIcon(oNewDir.hIcon);
+          return oIcon;
 
         }
 
@@ -914,6 +918,9 @@ namespace Welbetor.FAM3.Library {
 
     [DllImport("shell32.dll")]
     private static extern IntPtr SHGetFileInfo(string pszPath, uint dwFileAttributes, ref SHFILEINFO psfi, uint cbSizeFileInfo, uint uFlags);
+
+    [DllImport("user32.dll")]
+    private static extern bool DestroyIcon(IntPtr hIcon);
 
   }
 

@@ -1662,7 +1662,7 @@ namespace Welbetor.FAM3.Library
 
                 while (sFp.Length > 0)
                 {
-                    if (sUp == sFp)
+                    if (sUp == sFp || sUp == sFp + Path.DirectorySeparatorChar)
                     {
                         return true;
                     }
@@ -1756,7 +1756,8 @@ namespace Welbetor.FAM3.Library
                         continue;
                     }
 
-                    //対応する閉じ括弧がある場合は'('以降を削除する
+                    //対応する閉じ括弧がある場合は'('から')'までを削除する
+                    sbResult.Insert(0, sTail.Substring(i + 1));
                     sTarget = sTarget.Substring(0, (iN - 1));
                     continue;
                 }
