@@ -324,7 +324,7 @@ namespace Welbetor.FAM3.Library {
     public static PointF[] GetMarkPoint(RectangleF oRect) {
 
       //返却用
-      PointF[] oPoints = new PointF[8];
+      PointF[] oPoints = new PointF[(int)EnumRectResizePoint.Max];
 
       //矩形の中央座標を取得
       PointF oCenter = LibDrawing.GetCenterPoint(oRect);

@@ -203,7 +203,7 @@ namespace Welbetor.FAM3.Library
             {
                 return 0;
             }
-            Encoding e = Encoding.GetEncoding("Shift_JIS");
+            Encoding e = Encoding.GetEncoding(Const.ByteEncoding);
             return e.GetByteCount(sTarget);
         }
 
@@ -212,7 +212,7 @@ namespace Welbetor.FAM3.Library
         /// </summary>
         public static string LeftB(string sTarget, int iByteSize) //文字列をバイト数で切り出す（先頭）
         {
-            Encoding e = Encoding.GetEncoding("Shift_JIS");
+            Encoding e = Encoding.GetEncoding(Const.ByteEncoding);
 
             byte[] buf = e.GetBytes(sTarget);
 
@@ -240,7 +240,7 @@ namespace Welbetor.FAM3.Library
                 return "";
             }
 
-            Encoding e = Encoding.GetEncoding("Shift_JIS");
+            Encoding e = Encoding.GetEncoding(Const.ByteEncoding);
 
             byte[] buf = e.GetBytes(sTarget);
 
@@ -267,7 +267,7 @@ namespace Welbetor.FAM3.Library
                 return "";
             }
 
-            Encoding e = Encoding.GetEncoding("Shift_JIS");
+            Encoding e = Encoding.GetEncoding(Const.ByteEncoding);
 
             byte[] buf = e.GetBytes(sTarget);
 
@@ -303,7 +303,7 @@ namespace Welbetor.FAM3.Library
                 return "";
             }
 
-            Encoding e = Encoding.GetEncoding("Shift_JIS");
+            Encoding e = Encoding.GetEncoding(Const.ByteEncoding);
 
             byte[] buf = e.GetBytes(sTarget);
 
@@ -708,7 +708,7 @@ namespace Welbetor.FAM3.Library
                     string sStrings = sText.Substring(1, iSize - 2);
 
                     // バイトエンコードして1バイトずつ計算
-                    byte[] byteValue = System.Text.Encoding.GetEncoding("Shift_JIS").GetBytes(sStrings);
+                    byte[] byteValue = Encoding.GetEncoding(Const.ByteEncoding).GetBytes(sStrings);
                     if (byteValue.Length == 1)
                     {
                         // 文字が1byteだけの場合
@@ -1064,8 +1064,8 @@ namespace Welbetor.FAM3.Library
         /// </summary>
         public static byte[] GetClassIP(uint nLongIP)
         {
-            byte[] nClass = new byte[4];
-            for (int i = 0; i < 4; i++)
+            byte[] nClass = new byte[Const.IPAddress.Num];
+            for (int i = 0; i < Const.IPAddress.Num; i++)
             {
                 nClass[i] = (byte)(nLongIP % 256);
                 nLongIP = nLongIP / 256;
@@ -1104,7 +1104,7 @@ namespace Welbetor.FAM3.Library
             {
                 if (i != 0)
                 {
-                    bIP.Append(".");
+                    bIP.Append(Const.IPAddress.Period);
                 }
                 bIP.Append(nClass[i]);
             }
@@ -1161,7 +1161,7 @@ namespace Welbetor.FAM3.Library
             for (int i = 1; i <= Const.IPAddress.Num; i++)
             {
                 sResult = sResult + nClass[i - 1];
-                if (i != 4)
+                if (i != Const.IPAddress.Num)
                 {
                     sResult += Const.IPAddress.Period;
                 }
