@@ -397,8 +397,7 @@ namespace Welbetor.FAM3.Library {
     public static PointF GetRectangleBorderPoint(RectangleF oRect, PointF oBasePoint) {
 
 
-      PointF oPoint;
-      oPoint = default(PointF);
+      PointF oPoint = default(PointF);
 
       //左右上下の線上にないかを確認する
       bool bHitH = false;
@@ -512,8 +511,7 @@ namespace Welbetor.FAM3.Library {
     /// <remarks></remarks>
     public static PointF GetRectangleTopBottomBorderPoint(RectangleF oRect, PointF oBasePoint) {
 
-      PointF oPoint;
-      oPoint = default(PointF);
+      PointF oPoint = default(PointF);
 
       //X軸は大まかな制限（矩形内であるか判定）
       if (oBasePoint.X <= oRect.Left) {
@@ -582,11 +580,7 @@ namespace Welbetor.FAM3.Library {
     /// <returns></returns>
     public static Rectangle GetRectangle(RectangleF oRect) {
 
-      Rectangle oRet;
-
-      oRet = new Rectangle((int)oRect.Left, (int)oRect.Top, (int)oRect.Width, (int)oRect.Height);
-
-      return oRet;
+      return new Rectangle((int)oRect.Left, (int)oRect.Top, (int)oRect.Width, (int)oRect.Height);
 
     }
 
@@ -597,11 +591,7 @@ namespace Welbetor.FAM3.Library {
     /// <returns></returns>
     public static Point GetPoint(PointF oPoint) {
     
-      Point oRet;
-
-      oRet = new Point((int)oPoint.X, (int)oPoint.Y);
-
-      return oRet;
+      return new Point((int)oPoint.X, (int)oPoint.Y);
 
     }
 

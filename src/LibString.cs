@@ -798,22 +798,14 @@ namespace Welbetor.FAM3.Library
         /// </summary>
         public static unsafe string ToFloatString(int nValue)
         {
-            float fValue;
-
-            unsafe
-            {
-                int* pIntValue = &nValue;
-                float* pFloatValue = (float*)pIntValue;
-                fValue = *pFloatValue;
-            }
+            float fValue = *(float*)&nValue;
 
             if (float.IsNaN(fValue))
             {
                 return "NaN";
             }
 
-            string sValue = string.Format(Const.PrefixFloat + "{0:E6}", fValue);
-            return sValue;
+            return string.Format(Const.PrefixFloat + "{0:E6}", fValue);
         }
 
         /// <summary>
@@ -1274,8 +1266,7 @@ namespace Welbetor.FAM3.Library
                 return EnumCheckParamResult.NotExist;
             }
             //禁止記号,パスチェック
-            EnumCheckParamResult retState;
-            retState = LibString.IsFilePath(sFolder, bExist);
+            EnumCheckParamResult retState = LibString.IsFilePath(sFolder, bExist);
             if (retState != EnumCheckParamResult.OK)
             {
                 return retState;
@@ -1773,8 +1764,7 @@ namespace Welbetor.FAM3.Library
         /// </summary>
         public static string TrimNewLine(string sText)
         {
-            string sTrim = sText.Replace("\n", "");
-            return sTrim;
+            return sText.Replace("\n", "");
         }
 
         #endregion 文字列のトリム

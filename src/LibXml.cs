@@ -132,9 +132,7 @@ namespace Welbetor.FAM3.Library
             try
             {
                 // element ใน name space ไหน ถ้าไม่ระบุ อ่านแบบไม่ระบุชื่อ namespace
-                XmlNodeList oList = oDoc.GetElementsByTagName(sElement, sNamespace);
-
-                return oList;
+                return oDoc.GetElementsByTagName(sElement, sNamespace);
             }
             catch (Exception err)
             {
@@ -506,7 +504,6 @@ namespace Welbetor.FAM3.Library
             }
         }
         
-        // สร้างปม
         /// <summary>
         /// สร้างปม
         /// </summary>
