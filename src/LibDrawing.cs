@@ -830,15 +830,14 @@ namespace Welbetor.FAM3.Library {
 
       try {
 
-        SHFILEINFO oNewDir;
-        oNewDir = new SHFILEINFO();
+        SHFILEINFO oFileInfo = new SHFILEINFO();
 
-        IntPtr hIcon = SHGetFileInfo(sFilePath, 0, ref oNewDir, (uint)Marshal.SizeOf(oNewDir), SHGFI_ICON);
-        if (hIcon != IntPtr.Zero) {
+        IntPtr hResult = SHGetFileInfo(sFilePath, 0, ref oFileInfo, (uint)Marshal.SizeOf(oFileInfo), SHGFI_ICON);
+        if (hResult != IntPtr.Zero) {
 
           //シェルのアイコンハンドルは複製してから破棄する
-          Icon oIcon = (Icon)Icon.FromHandle(oNewDir.hIcon).Clone();
-          DestroyIcon(oNewDir.hIcon);
+          Icon oIcon = (Icon)Icon.FromHandle(oFileInfo.hIcon).Clone();
+          DestroyIcon(oFileInfo.hIcon);
           return oIcon;
 
         }

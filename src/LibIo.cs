@@ -106,9 +106,9 @@ namespace Welbetor.FAM3.Library
 
                 foreach (string sFolder in Directory.GetDirectories(sSourcePath))
                 {
-                    string sDestFile = Path.Combine(sDestPath, Path.GetFileName(sFolder));
+                    string sDestFolder = Path.Combine(sDestPath, Path.GetFileName(sFolder));
 
-                    if (CopyDirectory(sFolder, sDestFile, bOverwrite, out sError) == false)
+                    if (CopyDirectory(sFolder, sDestFolder, bOverwrite, out sError) == false)
                         return false;
                 }
             }

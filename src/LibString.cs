@@ -1090,17 +1090,17 @@ namespace Welbetor.FAM3.Library
         /// </summary>
         public static string GetTextIP(byte[] nClass)
         {
-            StringBuilder bIP = new StringBuilder();
+            StringBuilder sbIP = new StringBuilder();
 
             for (int i = 0; i < nClass.Length; i++)
             {
                 if (i != 0)
                 {
-                    bIP.Append(Const.IPAddress.Period);
+                    sbIP.Append(Const.IPAddress.Period);
                 }
-                bIP.Append(nClass[i]);
+                sbIP.Append(nClass[i]);
             }
-            return bIP.ToString();
+            return sbIP.ToString();
         }
 
         /// <summary>
@@ -1711,49 +1711,49 @@ namespace Welbetor.FAM3.Library
 
             while (true)
             {
-                int iN = sTarget.LastIndexOf("&");
-                if (iN == -1)
+                int iPos = sTarget.LastIndexOf("&");
+                if (iPos == -1)
                 {
                     sbResult.Insert(0, sTarget);
                     break;
                 }
 
                 //文字列の先端の場合
-                if (iN == 0)
+                if (iPos == 0)
                 {
-                    sbResult.Insert(0, sTarget.Substring(iN + 1));
+                    sbResult.Insert(0, sTarget.Substring(iPos + 1));
                     break;
                 }
 
                 //直前の文字を確認
-                string sFront = sTarget.Substring(iN - 1, 1);
+                string sFront = sTarget.Substring(iPos - 1, 1);
                 if (sFront == "&")
                 {
                     //'&'の場合
-                    sbResult.Insert(0, sTarget.Substring(iN));
-                    sTarget = sTarget.Substring(0, iN - 1);
+                    sbResult.Insert(0, sTarget.Substring(iPos));
+                    sTarget = sTarget.Substring(0, iPos - 1);
                     continue;
                 }
                 if (sFront == "(")
                 {
                     //対応する')'があるか
-                    string sTail = sTarget.Substring(iN + 1);
+                    string sTail = sTarget.Substring(iPos + 1);
                     int i = sTail.IndexOf(")");
                     if (i == -1)
                     {
                         //対応する後ろのカッコがないので残す
                         sbResult.Insert(0, sTail);
-                        sTarget = sTarget.Substring(0, iN);
+                        sTarget = sTarget.Substring(0, iPos);
                         continue;
                     }
 
                     //対応する閉じ括弧がある場合は'('から')'までを削除する
                     sbResult.Insert(0, sTail.Substring(i + 1));
-                    sTarget = sTarget.Substring(0, (iN - 1));
+                    sTarget = sTarget.Substring(0, (iPos - 1));
                     continue;
                 }
-                sbResult.Insert(0, sTarget.Substring(iN + 1));
-                sTarget = sTarget.Substring(0, iN);
+                sbResult.Insert(0, sTarget.Substring(iPos + 1));
+                sTarget = sTarget.Substring(0, iPos);
             }
 
             return sbResult.ToString();
