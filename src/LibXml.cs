@@ -546,36 +546,34 @@ namespace Welbetor.FAM3.Library
                 }
 
                 // ข้อความตามด้วยปมลูก ทำต่อในลูปเดียวกัน
+                while (oReader.EOF == false)
                 {
-                    while (oReader.EOF == false)
+                    if (oReader.NodeType == XmlNodeType.EndElement)
                     {
-                        if (oReader.NodeType == XmlNodeType.EndElement)
+                        if (oReader.Name.Equals(oThis.Name) == true)
                         {
-                            if (oReader.Name.Equals(oThis.Name) == true)
-                            {
-                                // หาเจอ ทำงานเสร็จ
-                                if (oParent != null)
-                                    oParent.AppendChild(oThis);
+                            // หาเจอ ทำงานเสร็จ
+                            if (oParent != null)
+                                oParent.AppendChild(oThis);
 
-                                return true;
-                            }
+                            return true;
                         }
-                        else if (oReader.NodeType == XmlNodeType.Element)
-                        {
-                            XmlNode oChild;
-                            if (CreateXmlNode(oReader, oDoc, oThis, out oChild) == false)
-                            {
-                                return false;
-                            }
-                        }
-                        else
-                        {
-                            // ข้อความหรือ CDATA หลังปมลูก
-                            oThis.AppendChild(oDoc.CreateTextNode(oReader.Value));
-                        }
-
-                        LibXml.MoveNext(oReader);
                     }
+                    else if (oReader.NodeType == XmlNodeType.Element)
+                    {
+                        XmlNode oChild;
+                        if (CreateXmlNode(oReader, oDoc, oThis, out oChild) == false)
+                        {
+                            return false;
+                        }
+                    }
+                    else
+                    {
+                        // ข้อความหรือ CDATA หลังปมลูก
+                        oThis.AppendChild(oDoc.CreateTextNode(oReader.Value));
+                    }
+
+                    LibXml.MoveNext(oReader);
                 }
             }
 
